@@ -1,0 +1,14 @@
+using System.ComponentModel;
+
+namespace Assets.Scripts.Enums
+{
+    public enum HazardRoom
+    {
+        Hallway,
+        Bedroom,
+        [Description("Kids Room")]
+        KidsRoom,
+        Kitchen,
+        Lounge
+    };
+}

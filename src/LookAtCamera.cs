@@ -1,0 +1,14 @@
+using UnityEngine;
+
+namespace Assets.Scripts.Helpers
+{
+    public class LookAtCamera : MonoBehaviour
+    {
+
+        // Update is called once per frame
+        void Update()
+        {
+            transform.LookAt(Camera.main.transform);
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RotateTowardsMe : MonoBehaviour
+{
+    public bool LookAtMe = false;
+}

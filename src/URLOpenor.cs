@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class URLOpenor : MonoBehaviour {
+
+	public void OpenUrl(string UrlLink) {
+		Application.OpenURL(UrlLink);
+	}
+}
