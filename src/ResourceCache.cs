@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Assets.Scripts.Helpers
 {
@@ -9,6 +10,17 @@ namespace Assets.Scripts.Helpers
         static ResourceCache()
         {
             resources = new Dictionary<string, object>();
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            object resource;
+            if (!resources.TryGetValue(path, out resource))
+            {
+                resource = Resources.Load<T>(path);
+                resources.Add(path, resource);
+            }
+            return (T)resource;
         }
     }
 }
