@@ -84,6 +84,7 @@ public class TutorialController : MonoBehaviour
 
     private void ChangeSkipButton(string titleText, string buttonText, bool activateButtonImage, Color textColor)
     {
+        tutorialTitle.text = titleText;
         skipButtonText.text = buttonText;
         skipButtonText.color = textColor;
         skipButtonImage.enabled = activateButtonImage;
