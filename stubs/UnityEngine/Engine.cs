@@ -1,5 +1,6 @@
 // Stands in for the Unity engine: its clock, screen, input, log, application, resources and attributes.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine.SceneManagement;
 
@@ -22,7 +23,7 @@ namespace UnityEngine
 
     public static class Input
     {
-        private static readonly System.Collections.Generic.HashSet<string> heldButtons = new System.Collections.Generic.HashSet<string>();
+        private static readonly HashSet<string> heldButtons = new HashSet<string>();
 
         public static bool GetButton(string buttonName)
         {
