@@ -45,12 +45,12 @@ public static class Host
     {
         var words = line.Trim().Split(' ', 2);
         var argument = words.Length > 1 ? words[1].Trim() : "";
-        var target = GameObject.Find(argument);
         var frames = 1;
         switch (words[0])
         {
             case "click":
             case "hover":
+                var target = GameObject.Find(argument);
                 var button = target?.GetComponent<Button>();
                 if (button != null && words[0] == "click")
                 {
