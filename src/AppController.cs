@@ -83,10 +83,7 @@ namespace Assets.Scripts
 
         public void ManageHazardVisivility()
         {
-            var roomHazards = hazards
-               .Where(x => x.Room == currentRoom).ToList();
-
-            foreach (var hazard in roomHazards)
+            foreach (var hazard in hazards)
             {
                 hazard.SetBulleyeActive();
             }

@@ -165,7 +165,7 @@ namespace Assets.Scripts
         {
             if (showingBulleye)
             {
-                bullseye.SetActive(!bullseye.activeSelf);
+                bullseye.SetActive(appController.GetActiveRoom() == Room);
             }
         }
     }

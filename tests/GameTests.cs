@@ -133,6 +133,13 @@ public class GameTests
         }
         Run("click Canvas/GlobalPanel/PreviousRoomBtn");
         Assert.Equal("LOUNGE", TextOf("Canvas/GlobalPanel/RoomTitleText"));
+
+        var app = UnityEngine.Object.FindObjectOfType<AppController>();
+        Run(NextRoom, NextRoom, "hover Boiler");
+        app.SetActiveRoom("Bedroom");
+        Assert.False(Shown("Boiler/Bullseye"));
+        app.SetActiveRoom("Kitchen");
+        Assert.True(Shown("Boiler/Bullseye"));
     }
 
     [Fact]
