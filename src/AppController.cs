@@ -70,7 +70,6 @@ namespace Assets.Scripts
         public void GoToRoom(bool previous)
         {
             var roomIndex = rooms.IndexOf(currentRoom);
-            ManageHazardVisivility();
             if (!previous)
             {
                 SetActiveRoom(rooms.Count > roomIndex + 1 ? rooms[roomIndex + 1] : rooms[0]);
