@@ -24,18 +24,16 @@ namespace Assets.Scripts.UI
             descriptionText.text = hazardController.Description;
 
             consequencesButton.onClick.RemoveAllListeners();
-            consequencesButton.onClick.AddListener(
-              new UnityEngine.Events.UnityAction(() =>
-              {
+            consequencesButton.onClick.AddListener(() =>
+            {
                 hazardController.SetHazardState("Broken");
-              }));
+            });
 
             fixButton.onClick.RemoveAllListeners();
-            fixButton.onClick.AddListener(
-                new UnityEngine.Events.UnityAction(() =>
-                {
-                     hazardController.SetHazardState("Fixed");
-                }));
+            fixButton.onClick.AddListener(() =>
+            {
+                hazardController.SetHazardState("Fixed");
+            });
 
             if (!hazardController.HazardFixed && !hazardController.brokenInstance.activeSelf)
             {
